@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Train : Switcher_Event
+{
+    public Animator Monorail_Animator;
+    public override void ActivateObject()
+    {
+        base.ActivateObject();
+        Monorail_Animator.SetBool("Activate", false);
+    }   
+   public override void DeActivateObject()
+    {
+        base.DeActivateObject();
+    }
+}
