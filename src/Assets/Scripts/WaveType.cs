@@ -1,0 +1,6 @@
+public enum WaveType
+{
+    Low,
+    Middle,
+    High
+}

@@ -1,0 +1,7 @@
+public enum AI_State
+{
+    SLEEP,
+    AWARE,
+    CHASE,
+    PATROL
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChangeEmissionColor : MonoBehaviour
+{
+    public void ChangeColor(Color NewColor, float Intensity)
+    {
+        GetComponent<Renderer>().material.SetColor("_EmissionColor", NewColor * Intensity);
+    }
+}
