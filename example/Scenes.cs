@@ -96,20 +96,19 @@ public static class Scenes
         var lever = Quest<Monorail_Lever>(leverObject, "Lever", Item<CommonObject>("Gear", 32), 0, nutCoin);
         lever.Monorail = monorail.GetComponent<Animator>();
         Switch<Train>("Train", 0, 44).Monorail_Animator = monorail.GetComponent<Animator>();
+        var build = Quest<Buildable_Stuff>(Obj("Buildable_Stuff", 0, 1, 62), "Build", Item<CommonObject>("Plank", 56), 0, nutCoin);
+        build.RefToObjectItself = Obj("Bridge", 0, 1, 62);
+        build.RefToObjectItself.SetActive(false);
         GameObject liftObject = Obj("Lift", 0, 0, 50);
         Box(liftObject, new Vector3(4, 6, 4), true).center = new Vector3(0, 3, 0);
         Box(Obj("Platform", 0, -0.5f, 0, liftObject), new Vector3(4, 1, 4), false);
         liftObject.AddComponent<Animator>();
         liftObject.AddComponent<AudioSource>();
         var lift = liftObject.AddComponent<LiftEvent>();
-        lift.Node_Object = lever;
+        lift.Node_Object = build;
         lift.Speed = 10;
         lift.TopPos = Obj("LiftTop", 0, 25, 50).transform;
         lift.BotPos = Obj("LiftBottom", 0, 0, 50).transform;
-
-        var build = Quest<Buildable_Stuff>(Obj("Buildable_Stuff", 0, 1, 62), "Build", Item<CommonObject>("Plank", 56), 0, nutCoin);
-        build.RefToObjectItself = Obj("Bridge", 0, 1, 62);
-        build.RefToObjectItself.SetActive(false);
         GameObject busObject = Obj("Bus", 0, 1, 76);
         busObject.AddComponent<Animator>();
         busObject.AddComponent<Particles_Director>();

@@ -32,6 +32,20 @@ public sealed class Game : IDisposable
         return output;
     }
 
+    // From the main menu into the level of the saved chapter.
+    public void Level() => Do("click Continue", "wait 0.1");
+
+    public Transform Player => this["Player"].transform;
+
+    // Walks along z with the Vertical axis until the player reaches z, then lets go.
+    public void WalkTo(float z)
+    {
+        float direction = z > Player.position.z ? 1 : -1;
+        Do($"axis Vertical {direction}");
+        for (int i = 0; i < 2000 && (z - Player.position.z) * direction > 0 && Player_Movement.UserInput; i++) Do("wait 0.02");
+        Do("axis Vertical 0", "wait 0.1");
+    }
+
     public GameObject this[string name] => Scenes.Find(name);
 
     public T Get<T>(string name) where T : class => Scenes.Find(name).GetComponent<T>();
