@@ -242,8 +242,6 @@ namespace UnityEngine
             position = oldPosition;
             rotation = oldRotation;
         }
-
-        public override string ToString() => $"Transform {position}";
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -133,10 +133,13 @@ namespace UnityEngine
             }
         }
 
+        // Each side hears of the other, while both are still there.
         static void Send(string message, Collider a, Collider b)
         {
-            if (a.Live && b.Live) Host.SendMessage(a.gameObject, message, b);
-            if (a.Live && b.Live) Host.SendMessage(b.gameObject, message, a);
+            foreach (var (self, other) in new[] { (a, b), (b, a) })
+            {
+                if (self.Live && other.Live) Host.SendMessage(self.gameObject, message, other);
+            }
         }
     }
 }

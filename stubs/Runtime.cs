@@ -229,11 +229,7 @@ namespace UnityEngine
             }
             r.wait = more ? r.routine.Current : null;
             r.until = Now + (r.wait is WaitForSeconds w ? w.seconds : 0);
-            if (!more)
-            {
-                r.done = true;
-                Routines.Remove(r);
-            }
+            if (!more) Routines.Remove(r);
         }
 
         internal static void Schedule(GameObject owner, float delay, Action action) => Timers.Add((owner, Now + delay, action));
@@ -246,13 +242,11 @@ namespace UnityEngine
         internal object wait;
         internal double until;
         internal int frame;
-        internal bool done;
 
         internal bool Ready => wait switch
         {
             WaitForSeconds _ => Host.Now >= until - 1e-6,
             AsyncOperation load => load.isDone,
-            Coroutine other => other.done,
             _ => true
         };
     }

@@ -46,6 +46,9 @@ public sealed class Game : IDisposable
         Do("axis Vertical 0", "wait 0.1");
     }
 
+    // Sets the player down at z, to start a walk there.
+    public void Place(float z) => Player.position = new Vector3(0, 4.31f, z);
+
     public GameObject this[string name] => Scenes.Find(name);
 
     public T Get<T>(string name) where T : class => Scenes.Find(name).GetComponent<T>();

@@ -155,15 +155,35 @@ public class RobotTests
     }
 
     [Fact]
+    public void FlegmIsSavedAndShownAgainOnLoad()
+    {
+        using var game = new Game();
+        game.Level();
+        game.Place(154);
+        game.WalkTo(158);
+        game.Place(-6);
+        game.WalkTo(-11);
+        game.Restart();
+        game.Level();
+        game.Do("wait 0.3");
+        Assert.True(game["Flegm 1"].activeSelf);
+        Assert.False(game["Flegm 2"].activeSelf);
+        Assert.Equal(1f, game.Get<Slider>("HazardSlider").value);
+    }
+
+    [Fact]
     public void TrembleDropsWhatTheHandsHoldButTheUmbrella()
     {
         using var game = new Game();
         game.Level();
+        game.WalkTo(13);
+        game.Do("press Activate", "wait 1");
         game.WalkTo(93);
         game.Do("press Activate", "wait 1");
         game.WalkTo(158);
-        game.Do("wait 1");
-        Assert.Equal("HandHolderLeft", game["Umbrella"].transform.parent.name);
+        game.Do("wait 0.1");
+        Assert.Null(game["Lighter"].transform.parent);
+        Assert.Equal("HandHolderRight", game["Umbrella"].transform.parent.name);
     }
 
     [Fact]

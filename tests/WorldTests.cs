@@ -128,7 +128,7 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        game.Player.position = new Vector3(0, 4.31f, 145);
+        game.Place(145);
         game.WalkTo(149);
         Assert.True(game.Get<Animator>("Grass").GetBool("Impact"));
     }
@@ -138,7 +138,12 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        game.Player.position = new Vector3(0, 4.31f, 108);
+        Bring(game, 32, 38);
+        game.WalkTo(42);
+        game.Do("press Activate");
+        Assert.True(game.Get<Train>("Train").Activated);
+        Assert.False(game.Get<Animator>("Monorail").GetBool("Activate"));
+        game.Place(108);
         game.WalkTo(112);
         game.Do("press Activate");
         Assert.True(game.Get<Animator>("SwitcherDoor").GetBool("Open"));
@@ -147,11 +152,6 @@ public class WorldTests
         game.WalkTo(118);
         game.Do("press Activate");
         Assert.True(game.Get<ButtonObject>("ButtonObject").Activated && game.Get<Animator>("ConnectedDoor").GetBool("Open"));
-        game.WalkTo(42);
-        game.Get<Animator>("Monorail").SetBool("Activate", true);
-        game.Do("press Activate");
-        Assert.True(game.Get<Train>("Train").Activated);
-        Assert.False(game.Get<Animator>("Monorail").GetBool("Activate"));
     }
 
     [Fact]
@@ -162,7 +162,7 @@ public class WorldTests
         var flust = game.Get<Flust>("Flust");
         Assert.Equal(AI_State.PATROL, flust.CurrentAIstate);
         Assert.Equal(-6, game.Get<NavMeshAgent>("Flust").destination.x);
-        game.Player.position = new Vector3(0, 4.31f, 185);
+        game.Place(185);
         game.Do("wait 0.1", "press Jump", "wait 2.5");
         Assert.Equal(AI_State.CHASE, flust.CurrentAIstate);
         game.WalkTo(197);
@@ -195,7 +195,7 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        game.Player.position = new Vector3(0, 4.31f, 138);
+        game.Place(138);
         game.WalkTo(141);
         game.Do("press Activate", "wait 0.1");
         Assert.Equal((false, true, 11), (Player_Movement.UserInput, Cursor.visible, game.Get<CinemachineVirtualCamera>("BenchCamera").Priority));
@@ -212,7 +212,7 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        game.Player.position = new Vector3(0, 4.31f, 120);
+        game.Place(120);
         game.WalkTo(123);
         game.Do("press Activate");
         Assert.True(game["Skin 1"].activeSelf);
@@ -229,7 +229,7 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        game.Player.position = new Vector3(0, 4.31f, 126);
+        game.Place(126);
         game.WalkTo(129);
         game.Do("press Activate");
         Assert.True(game["Found"].activeSelf);
