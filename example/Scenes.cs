@@ -159,7 +159,7 @@ public static class Scenes
         Obj("Glow", 0, 1, 0, artifact).AddComponent<ParticleSystem>();
         artifact.AddComponent<Symbol_Artifact>();
         GameObject benchObject = Obj("WorkBench", 0, 1, 144);
-        Sphere(benchObject, 3);
+        Sphere(benchObject, 2);
         var bench = benchObject.AddComponent<WorkBench>();
         bench.V_Cam = Obj("BenchCamera", 0, 6, 150).AddComponent<CinemachineVirtualCamera>();
         bench.PlayerPosition = Obj("BenchSeat", 0, 4.31f, 146).transform;
@@ -317,7 +317,7 @@ public static class Scenes
 
     static T Quest<T>(GameObject quest, string id, CommonObject needs, int nuts, CanvasGroup nutCoin) where T : Quest_Object, new()
     {
-        Sphere(quest, 3);
+        Sphere(quest, 2.5f);
         quest.AddComponent<AudioSource>();
         quest.AddComponent<Renderer>();
         GameObject ghost = Obj("Ghost", 0, 1, 0, quest);

@@ -83,6 +83,7 @@ public class WorldTests
         game.Level();
         game.Do("axis Horizontal 1", "wait 0.25", "axis Horizontal 0");
         Bring(game, 32, 20);
+        Assert.Equal((1f, "1"), (game.Get<CanvasGroup>("NutCoin").alpha, game.Get<Text>("NutCount").text));
         Assert.True(game.Get<Animator>("Coins").GetBool("Deny") && game.Get<Animator>("Player").GetBool("Deny"));
         Assert.False(game.Get<Door_Sensor>("Door_Sensor").Activated);
         Assert.Equal("HandHolderLeft", game["Gear"].transform.parent.name);
@@ -105,7 +106,7 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        game.WalkTo(22);
+        game.WalkTo(24);
         Assert.False(game.Get<Animator>("Door").GetBool("Open"));
         game.WalkTo(0);
         Bring(game, 14, 20);
@@ -139,7 +140,7 @@ public class WorldTests
         using var game = new Game();
         game.Level();
         Bring(game, 32, 38);
-        game.WalkTo(42);
+        game.WalkTo(43);
         game.Do("press Activate");
         Assert.True(game.Get<Train>("Train").Activated);
         Assert.False(game.Get<Animator>("Monorail").GetBool("Activate"));
@@ -196,7 +197,7 @@ public class WorldTests
         using var game = new Game();
         game.Level();
         game.Place(138);
-        game.WalkTo(141);
+        game.WalkTo(142);
         game.Do("press Activate", "wait 0.1");
         Assert.Equal((false, true, 11), (Player_Movement.UserInput, Cursor.visible, game.Get<CinemachineVirtualCamera>("BenchCamera").Priority));
         Assert.Equal(146, game.Player.position.z, 1);
@@ -213,7 +214,7 @@ public class WorldTests
         using var game = new Game();
         game.Level();
         game.Place(120);
-        game.WalkTo(123);
+        game.WalkTo(124);
         game.Do("press Activate");
         Assert.True(game["Skin 1"].activeSelf);
         Assert.False(game["Skin 0"].activeSelf || game["Cloth"].activeSelf);
@@ -230,10 +231,10 @@ public class WorldTests
         using var game = new Game();
         game.Level();
         game.Place(126);
-        game.WalkTo(129);
+        game.WalkTo(130);
         game.Do("press Activate");
         Assert.True(game["Found"].activeSelf);
-        game.WalkTo(135);
+        game.WalkTo(136);
         game.Do("press Activate");
         Assert.True(game.Get<Animator>("Symbol_Artifact").GetBool("Gained") && game.Get<ParticleSystem>("Glow(Clone)").emission.enabled);
         SaveAndContinue(game);
@@ -246,7 +247,10 @@ public class WorldTests
         using var game = new Game();
         game.Level();
         game.WalkTo(5);
-        SaveAndContinue(game);
+        game.WalkTo(-11);
+        Assert.Contains("Nut1\ti\t1", File.ReadAllText(Path.Combine(game.Folder, "PlayerPrefs.txt")));
+        game.Restart();
+        game.Level();
         Assert.Equal(("DayLight", 1, 1, 2), (SceneManager.GetActiveScene().name, GameData_Saver.Chapter_Local, GameData_Saver.Chapter_Part_Local, GameData_Saver.Coins_Amount_Local));
         Assert.Equal(1, PlayerPrefs.GetInt("Nut1"));
     }
