@@ -66,7 +66,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf0 = true, keptOnLoad, isAsset;
+        internal bool keptOnLoad, isAsset;
 
         public string tag = "Untagged";
         public Transform transform { get; }
@@ -80,16 +80,16 @@ namespace UnityEngine
             Host.Objects.Add(this);
         }
 
-        public bool activeSelf { get => activeSelf0; internal set => activeSelf0 = value; }
-        public bool activeInHierarchy => activeSelf0 && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeSelf { get; internal set; } = true;
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool InScene => !transform.root.gameObject.isAsset && Host.Objects.Contains(this);
 
         public void SetActive(bool value)
         {
-            if (value == activeSelf0) return;
+            if (value == activeSelf) return;
             List<GameObject> tree = transform.Tree().Select(t => t.gameObject).ToList();
             List<bool> before = tree.Select(g => g.activeInHierarchy).ToList();
-            activeSelf0 = value;
+            activeSelf = value;
             for (int i = 0; i < tree.Count; i++)
             {
                 if (before[i] != tree[i].activeInHierarchy) Host.ActiveChanged(tree[i]);
