@@ -86,6 +86,8 @@ public class MenuTests
         using var game = new Game();
         game.Do("click Language 2");
         Assert.Contains("Language\ti\t2", File.ReadAllText(Path.Combine(game.Folder, "PlayerPrefs.txt")));
+        game.Restart();
+        Assert.Equal(2, PlayerPrefs.GetInt("Language"));
     }
 
     [Fact]
