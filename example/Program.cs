@@ -31,6 +31,7 @@ public static class Program
                 case "press": Host.Press(words[1]); break;
                 case "key": Host.PressKey(Enum.Parse<KeyCode>(words[1])); break;
                 case "axis": Host.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); return "";
+                case "joystick": Host.SetJoysticks(words.Length > 1 ? new[] { string.Join(" ", words.Skip(1)) } : new string[0]); return "";
                 case "wait": Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return "";
                 case "click": return Click(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
                 case "look": return words.Length > 1 ? Look(string.Join(" ", words.Skip(1))) : Look();
@@ -39,7 +40,7 @@ public static class Program
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
         {
-            return "usage: press <button> | key <key> | axis <name> <value> | wait <seconds> | click <control> [n] | look [name]\n";
+            return "usage: press <button> | key <key> | axis <name> <value> | joystick [name] | wait <seconds> | click <control> [n] | look [name]\n";
         }
         Host.Step();
         return "";

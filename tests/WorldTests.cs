@@ -260,12 +260,12 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        Host.SetJoysticks("", "Gamepad");
+        game.Do("joystick Gamepad");
         game.WalkTo(13);
         Assert.Equal("E_Joystick", game.Get<Image>("TipImage").sprite.name);
         Canvas_Director.instance.ShowHandsTip();
         Assert.Equal(("L_Joystick", "R_Joystick"), (game.Get<Image>("LHand").sprite.name, game.Get<Image>("RHand").sprite.name));
-        Host.SetJoysticks("");
+        game.Do("joystick");
         Canvas_Director.instance.ShowFTip();
         Assert.Equal("F_Keyboard", game.Get<Image>("TipImage").sprite.name);
     }
