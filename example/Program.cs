@@ -50,7 +50,10 @@ public static class Program
     static string Click(string name, int argument)
     {
         if (!Scenes.Controls.TryGetValue(name, out var control)) return $"no control named {name} here\n";
-        if (control.control.transform.GetComponentInParent<CanvasGroup>() is CanvasGroup group && !group.interactable) return $"{name} is not interactable\n";
+        for (Transform t = control.control.transform; t != null; t = t.parent)
+        {
+            if (t.GetComponent<CanvasGroup>() is CanvasGroup group && !group.interactable) return $"{name} is not interactable\n";
+        }
         control.click(argument);
         Host.Step();
         return "";

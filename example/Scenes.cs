@@ -46,7 +46,7 @@ public static class Scenes
     }
 
     // One level stands in for Intro, DayLight and Home_Cliff_Inside: the player walks along z, each object once.
-    static void Level()
+    public static void Level()
     {
         Controls.Clear();
         Obj("Ground", 0, -0.5f, 100).AddComponent<BoxCollider>().size = new Vector3(60, 1, 300);
@@ -296,8 +296,7 @@ public static class Scenes
         pause.AddComponent<CanvasGroup>().alpha = 0;
         var menu = pause.AddComponent<Main_Menu>();
         menu.FirstButtonToSelect = Button("Resume", pause, n => menu.ClosePauseMenu());
-        // The button closes the pause menu, then leaves for the main menu.
-        Button("MainMenu", pause, n => { menu.ClosePauseMenu(); menu.GoToMainMenu(); });
+        Button("MainMenu", pause, n => menu.GoToMainMenu());
     }
 
     static T Item<T>(string name, float z) where T : CommonObject, new()

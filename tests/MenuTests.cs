@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -26,11 +25,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void ASaveFileOfAnotherTypeIsRefused()
+    public void ASaveFileOfAnotherTypeIsRefusedAndGivesWayToTheDefaults()
     {
         using var game = new Game();
         using (FileStream file = File.Create(Path.Combine(game.Folder, "MechanismProgress.dat"))) new BinaryFormatter().Serialize(file, new System.Version(1, 2));
-        Assert.Throws<SerializationException>(() => GameData_Saver.Instance.Load());
+        (GameData_Saver.Chapter_Local, GameData_Saver.Chapter_Part_Local) = (1, 2);
+        game.Restart();
+        Assert.Equal((0, 1), (GameData_Saver.Chapter_Local, GameData_Saver.Chapter_Part_Local));
     }
 
     [Fact]
@@ -78,6 +79,10 @@ public class MenuTests
         Assert.Equal((0, 0), (PlayerPrefs.GetInt("SSAO"), PlayerPrefs.GetInt("MotionBlur")));
         game.Restart();
         Assert.False(game.Get<Toggle>("SSAO").isOn || game.Get<Toggle>("MotionBlur").isOn || profile().ambientOcclusion.enabled);
+        game["Menu"].SetActive(false);
+        game["Menu"].SetActive(true);
+        game.Do("click SSAO");
+        Assert.Equal(1, PlayerPrefs.GetInt("SSAO"));
     }
 
     [Fact]
@@ -113,7 +118,10 @@ public class MenuTests
     public void PauseMenuStopsTimeAndLeadsBackToTheMainMenu()
     {
         using var game = new Game();
+        game.Do("press Menu");
         game.Level();
+        Assert.Equal(1f, Time.timeScale);
+        game["Resume"].AddComponent<CanvasGroup>();
         Assert.Contains("not interactable", game.Do("click Resume"));
         game.Do("press Menu");
         Assert.Equal((1f, 0f, false, true), (game.Get<CanvasGroup>("PauseMenu").alpha, Time.timeScale, Player_Movement.UserInput, Cursor.visible));
@@ -122,6 +130,6 @@ public class MenuTests
         game.Do("press Menu", "press Menu");
         Assert.Equal(1f, Time.timeScale);
         game.Do("press Menu", "click MainMenu", "wait 0.1");
-        Assert.Equal("Main_Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(("Main_Menu", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
     }
 }

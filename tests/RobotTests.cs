@@ -39,6 +39,16 @@ public class RobotTests
         Assert.False(player.GetBool("Falling"));
     }
 
+    [Fact]
+    public void ALevelWithoutAPoolStillJumps()
+    {
+        using var game = new Game();
+        Host.AddScene("Intro", () => { Scenes.Level(); Scenes.Find("Pool").tag = "Untagged"; });
+        game.Level();
+        game.Do("press Jump", "wait 0.3");
+        Assert.True(game.Get<Animator>("Player").GetBool("Jump") && game.Player.position.y > 6);
+    }
+
     // The robot is grounded again once its leg is 2.19 above the ground, so the fall it counts ends there.
     [Theory]
     [InlineData(2.19f + 19.3f, true)]
@@ -145,6 +155,8 @@ public class RobotTests
         Assert.Equal(2f, game.Get<Slider>("HazardSlider").value);
         game.Do("wait 3.1");
         Assert.Equal((5, 6f), (GameData_Saver.Robot_Flegm_Local, game.Get<Player_Movement>("Player").speed));
+        game.Do("press Stealth", "press Stealth");
+        Assert.Equal(6f, game.Get<Player_Movement>("Player").speed);
         game.Do("wait 2");
         Assert.Equal(5.2f, game.Get<Player_Movement>("Player").speed);
         game.Do("wait 2");
@@ -184,6 +196,25 @@ public class RobotTests
         game.Do("wait 0.1");
         Assert.Null(game["Lighter"].transform.parent);
         Assert.Equal("HandHolderRight", game["Umbrella"].transform.parent.name);
+    }
+
+    // The tremble waits two to five times the speed in seconds: at speed 0 it comes at once.
+    [Fact]
+    public void TrembleStartsAgainWithTheNextFlegm()
+    {
+        using var game = new Game();
+        game.Level();
+        game.Get<Player_Movement>("Player").speed = 0;
+        game.Place(158.5f);
+        game.Do("wait 0.1");
+        game.Place(150);
+        game.Do("wait 6");
+        game.Place(158.5f);
+        game.Do("wait 0.1");
+        game.Place(150);
+        game.Do("wait 1");
+        Assert.Equal(2, GameData_Saver.Robot_Flegm_Local);
+        Assert.True(game["FlegmHands"].activeSelf);
     }
 
     [Fact]

@@ -29,7 +29,11 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
+        game.WalkTo(3);
+        game.Do("wait 4.6");
         game.WalkTo(5);
+        game.Do("wait 10");
+        Assert.Equal(0f, game.Get<CanvasGroup>("Coins").alpha);
         Assert.Equal("2", game.Get<Text>("Count").text);
         Assert.True(game.Get<AudioSource>("Nut 1").isPlaying);
         Assert.False(game.Get<Renderer>("Nut 1").enabled);
@@ -139,10 +143,10 @@ public class WorldTests
     {
         using var game = new Game();
         game.Level();
-        Bring(game, 32, 38);
         game.WalkTo(43);
         game.Do("press Activate");
-        Assert.True(game.Get<Train>("Train").Activated);
+        Assert.True(game.Get<Train>("Train").Activated && game.Get<Animator>("Monorail").GetBool("Activate"));
+        game.Do("press Activate");
         Assert.False(game.Get<Animator>("Monorail").GetBool("Activate"));
         game.Place(108);
         game.WalkTo(112);
@@ -239,6 +243,8 @@ public class WorldTests
         Assert.True(game.Get<Animator>("Symbol_Artifact").GetBool("Gained") && game.Get<ParticleSystem>("Glow(Clone)").emission.enabled);
         SaveAndContinue(game);
         Assert.False(game.Get<SphereCollider>("Lootable").enabled || game["Found"].activeSelf);
+        SaveAndContinue(game);
+        Assert.False(game.Get<SphereCollider>("Lootable").enabled);
     }
 
     [Fact]

@@ -13,6 +13,11 @@ public class CanvasGroup_Manager : MonoBehaviour
     }       
     public void FadeIn()
     {
+        if (EndCora != null)
+        {
+            StopCoroutine(EndCora);
+            EndCora = null;
+        }
         if (StartCora == null)
         {
             StartCora = StartCoroutine(FadeInCora());

@@ -67,7 +67,18 @@ public class GameData_Saver : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new ProgressBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/MechanismProgress.dat", FileMode.Open);
-            Progress Data = (Progress)bf.Deserialize(file);
+            Progress Data;
+            try
+            {
+                Data = (Progress)bf.Deserialize(file);
+            }
+            catch (SerializationException)
+            {
+                //An unreadable save file gives way to the defaults, as a missing one does
+                file.Close();
+                SaveDefault();
+                return;
+            }
             file.Close();
 
             Robot_Flegm_Local = Data.Robot_Flegm;

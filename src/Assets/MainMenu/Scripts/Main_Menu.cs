@@ -69,7 +69,7 @@ public class Main_Menu : MonoBehaviour {
 
 
     void Update() {
-        if (Input.GetButtonDown("Menu")&&InBench ==false) {
+        if (Input.GetButtonDown("Menu")&&InBench ==false && GetComponent<CanvasGroup>() != null) {
             if (PauseMenu == false) {
                 OpenPauseMenu();
             }
@@ -107,6 +107,7 @@ public class Main_Menu : MonoBehaviour {
 
     public void GoToMainMenu() {
         sceneNametoLoad = "Main_Menu";
+        Time.timeScale = 1;
         StartCoroutine(LoadAsync());
         Async.allowSceneActivation = true;
     }

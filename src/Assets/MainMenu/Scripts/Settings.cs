@@ -60,7 +60,7 @@ public class Settings : MonoBehaviour {
                 break;
         }
 
-	    SettingsEvent();
+	    if (SettingsEvent != null) SettingsEvent();
 	}
 
     void OnDisable() {

@@ -6,10 +6,11 @@ public class Train : Switcher_Event
     public override void ActivateObject()
     {
         base.ActivateObject();
-        Monorail_Animator.SetBool("Activate", false);
+        Monorail_Animator.SetBool("Activate", true);
     }   
    public override void DeActivateObject()
     {
         base.DeActivateObject();
+        Monorail_Animator.SetBool("Activate", false);
     }
 }

@@ -81,6 +81,7 @@ public class Flegma_Controller : MonoBehaviour {
             PlayerCode.EmptyHand(Random.Range(1, 3), true);
             Canvas_Director.instance.ShowFlegmaHands();
         }
+        HandsTremble = false;
         if (GameData_Saver.Robot_Flegm_Local > 1) {
             StartCoroutine(EmptyHand());
         }

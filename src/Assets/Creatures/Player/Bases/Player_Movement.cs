@@ -21,6 +21,7 @@ public class Player_Movement : Robot_Code {
     private Object_Pool Pool;
     private Coroutine SoundWaveCora;
     private bool InStealth;
+    private float SpeedOutOfStealth;
 
     //Dead
     private bool DeadConnected;
@@ -175,6 +176,7 @@ public class Player_Movement : Robot_Code {
         GetComponent<CapsuleCollider>().height = 5.22f;
         InStealth = true;
         ThisAnimator.SetBool("Stealth",true);
+        SpeedOutOfStealth = speed;
         speed = 4f;
     }
     void ExitStealthMode() {
@@ -184,7 +186,7 @@ public class Player_Movement : Robot_Code {
             GetComponent<CapsuleCollider>().height = 6f;
             InStealth = false;
             ThisAnimator.SetBool("Stealth", false);
-            speed = 8f;
+            speed = SpeedOutOfStealth;
         }
         else {
             DenyAnimation();
@@ -256,7 +258,7 @@ public class Player_Movement : Robot_Code {
 
     void Jump() {
         thisRigidbody.velocity =new Vector3(0, ForceOfJump, 0);
-        Pool.LaunchSoundWave(WaveType.High, transform.position - new Vector3(0, 2, 0));
+        if (Pool != null) Pool.LaunchSoundWave(WaveType.High, transform.position - new Vector3(0, 2, 0));
         ThisAnimator.SetTrigger("Jump");
     }
 

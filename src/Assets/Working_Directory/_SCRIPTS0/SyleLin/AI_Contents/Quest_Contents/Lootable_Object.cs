@@ -16,6 +16,7 @@ public class Lootable_Object : Activatable_Object
         {
             if(PlayerPrefs.GetInt(ID) == 1)
             {
+                Found = 1;
                 GetComponent<SphereCollider>().enabled = false;
             }
         }
