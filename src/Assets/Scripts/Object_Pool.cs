@@ -14,10 +14,10 @@ public class Object_Pool : MonoBehaviour
     {
         for (int i = 0; i < MaxAmount; i++)
         {
-            GameObject Bla = Instantiate(Obj, transform.position, Obj.transform.rotation);
-            Bla.transform.SetParent(transform);
-            Bla.SetActive(false);
-            list.Add(Bla);
+            GameObject PooledObject = Instantiate(Obj, transform.position, Obj.transform.rotation);
+            PooledObject.transform.SetParent(transform);
+            PooledObject.SetActive(false);
+            list.Add(PooledObject);
         }
     }
 

@@ -20,10 +20,10 @@ public class Flegma_Controller : MonoBehaviour {
         if (CanAddFlegm) {
             CanAddFlegm = false;
             if (GameData_Saver.Robot_Flegm_Local < 10) {
-                foreach (var VARIABLE in ListOfFlegm) {
-                    if (VARIABLE.activeInHierarchy == false) {
+                foreach (var FlegmObject in ListOfFlegm) {
+                    if (FlegmObject.activeInHierarchy == false) {
                         GameData_Saver.Robot_Flegm_Local++;
-                        VARIABLE.gameObject.SetActive(true);
+                        FlegmObject.gameObject.SetActive(true);
                         StartCoroutine(CanAddFlegmAgain());
                         DetermineRobot_Condition(); //define what effect the flegm do;
                         break;
