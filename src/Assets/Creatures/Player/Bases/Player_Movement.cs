@@ -84,7 +84,7 @@ public class Player_Movement : Robot_Code {
 
 	        if (movement != Vector3.zero) {
 	            currentLerpTime = 0f;
-                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(movement), perc); ;
+                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(movement), perc);
             }
 
             if (Input.GetButtonDown("Jump") && IsGrounded()) {
@@ -112,7 +112,7 @@ public class Player_Movement : Robot_Code {
                 UseActiveAbility();
                 EmptyHand(1);
                 EmptyHand(2);
-                Invoke(("CanChargeNow"), Electro_Charge_Time);
+                Invoke("CanChargeNow", Electro_Charge_Time);
             }
         }
 	    if (DeadConnected) {

@@ -37,7 +37,7 @@ public class Chest_Object : Quest_Object
         TopPart.isKinematic = false;
         TopPart.useGravity = true;
         TopPart.GetComponent<AudioSource>().Play();
-        TopPart.AddForce((((TopPart.transform.forward) + (TopPart.transform.up * 0.2f)) * 20), ForceMode.Impulse);
+        TopPart.AddForce((TopPart.transform.forward + TopPart.transform.up * 0.2f) * 20, ForceMode.Impulse);
 
     }
 
